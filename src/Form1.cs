@@ -67,18 +67,17 @@ namespace Torrivik
 
 		void MyKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{    
+			// A new colour only for another key than the last, so repeating one key keeps the
+			// background; a key's name is not compared with the character that MyKeyPress shows.
+			if(e.KeyData != this.keydownCode) 
+			{
+				this.flagBackChanged = true;
+			}
 			this.keydownCode = e.KeyData;
 			
 			// For character keys, MyKeyPress follows and replaces this key name with the
 			// character, so only non-character keys stay shown by name.
 			this.mytext = this.keydownCode.ToString();
-			// A new colour only when the shown text changes, so repeating one key keeps the
-			// background.
-			if(this.mytext != this.mytext_old) 
-			{
-				this.flagBackChanged = true;
-			}
-			this.mytext_old = this.mytext;
 
 			this.Invalidate();
 		}
@@ -151,6 +150,7 @@ namespace Torrivik
 							System.Drawing.Brushes.Black,
 							x_zero,y_zero
 							);			
+			myFont.Dispose();
 		}
 		private void Form1_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
