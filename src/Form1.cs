@@ -10,7 +10,7 @@ namespace Torrivik
 		
 		private string mytext = "HELLO";
 		private string mytext_old = "HELLO";
-		private Keys keydownCode = 0;
+		private Keys keydownCode = Keys.None;
 		private Brush myBackBrush = null;
 		/// <summary>
 		/// Starts true so the first paint picks a colour before myBackBrush, which is null until
